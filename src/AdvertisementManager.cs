@@ -283,6 +283,7 @@ public class AdvertisementManager : MonoBehaviour {
             deviceType = "Tableta";
             advSize = AdvertisementHandler.AdvSize.IAB_LEADERBOARD;
         }
+        this.orientation = orientation;
         positionOne = position1;
         positionTwo = position2;
         this.publisherId = publisherID;
@@ -297,6 +298,7 @@ public class AdvertisementManager : MonoBehaviour {
     public void ShowLargeBannerAds(string publisherID, AdvertisementHandler.Position position1, AdvertisementHandler.Position position2, AdvertisementHandler.AdvOrientation orientation = AdvertisementHandler.AdvOrientation.HORIZONTAL) {
         showBannerAdd = true;
         advSize = AdvertisementHandler.AdvSize.IAB_MRECT;
+        this.orientation = orientation;
         positionOne = position1;
         positionTwo = position2;
         this.publisherId = publisherID;
