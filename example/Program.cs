@@ -118,7 +118,7 @@ public static class Program {
 			try {
 				Run(line);
 			} catch (NullReferenceException) {
-				Console.WriteLine("Error: not in this scene: load 1 first");
+				Console.WriteLine("Error: this scene lacks what that needs (ads and taps need scene 1 or 2)");
 			} catch (Exception e) {
 				Console.WriteLine("Error: " + e.Message);
 			}
