@@ -122,7 +122,8 @@ public static class Program {
 			} catch (Exception e) {
 				Console.WriteLine("Error: " + e.Message);
 			}
-			if (Flags() != flags) Console.WriteLine(flags = Flags());
+			string changed = Flags();
+			if (changed != flags) Console.WriteLine(flags = changed);
 		}
 	}
 
