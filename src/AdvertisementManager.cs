@@ -249,9 +249,7 @@ public class AdvertisementManager : MonoBehaviour {
     public void ShowFullScreenAdd(string publisherId, float _activeTime, AdvertisementHandler.AdvOrientation orientation = AdvertisementHandler.AdvOrientation.HORIZONTAL) {
         // Any reachable network counts, carrier or Wi-Fi. Without one, OnGUI draws the offline
         // image that opens offlineUrl.
-        if (Application.internetReachability != NetworkReachability.NotReachable) {
-            wifiActive = true;
-        }
+        wifiActive = Application.internetReachability != NetworkReachability.NotReachable;
         showFullScreenAdd = true;
         blackBgRef.SetActive(true);
         loadingTime = _activeTime;
@@ -318,7 +316,7 @@ public class AdvertisementManager : MonoBehaviour {
                 GUI.DrawTexture(bgReclamaSize, BgReclama);
 
                 if (Input.touchCount > 0) {
-                    if (Input.GetTouch(0).phase == TouchPhase.Began) {
+                    if (Input.GetTouch(0).phase == TouchPhase.Began && Event.current.type == EventType.Repaint) {
                         // GUI rects measure y from the top and touches measure it from the bottom.
                         // This rect is centred vertically, so the same test works in both.
                         if (bgReclamaSize.Contains(Input.GetTouch(0).position)) {

@@ -203,6 +203,14 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape }
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The stand-in calls OnGUI once a frame, for the repaint event alone.</summary>
+	public class Event {
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public struct Touch {
 		public Vector2 position;
 		public TouchPhase phase;

@@ -63,7 +63,7 @@ public class GameTests {
 
 	[Fact]
 	public void OfflineAdShowsTheOfflineImageThatOpensTheStore() {
-		Run("net off", "load 1", "ad 2", "wait 0.1");
+		Run("load 1", "ad 0", "wait 0.1", "tap CloseButton", "net off", "ad 2", "wait 0.1");
 		Assert.Equal("BgReclama", Engine.drawn[0].Value.name);
 		Assert.Contains("OpenURL: market://search?q=pub:Example+Studio", Run("tap BlackBg"));
 	}
