@@ -203,7 +203,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape }
 
-	public enum EventType { Layout, Repaint }
+	public enum EventType { Repaint }
 
 	/// <summary>The stand-in calls OnGUI once a frame, for the repaint event alone.</summary>
 	public class Event {
