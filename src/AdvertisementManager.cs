@@ -239,8 +239,7 @@ public class AdvertisementManager : MonoBehaviour {
 
         // The screen point (width, height) is the top-right corner. Using minus the camera's z as
         // the depth places the button on the world z = 0 plane when the GUI camera faces +z.
-        Vector3 temp = ProjectReferences.GuiCameraRef.camera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, -ProjectReferences.GuiCameraRef.transform.position.z));
-        closeButtonRef.transform.position = temp;
+        closeButtonRef.transform.position = ProjectReferences.GuiCameraRef.camera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, -ProjectReferences.GuiCameraRef.transform.position.z));
     }
 
     /// <summary>

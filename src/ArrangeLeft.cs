@@ -4,8 +4,7 @@ public class ArrangeLeft : MonoBehaviour {
     // Use this for initialization
     void Start() {
         // Pins this object to the top-left corner, 9.35 units from the GUI camera.
-        Vector3 temp = ProjectReferences.GuiCameraRef.camera.ScreenToWorldPoint(new Vector3(0, Screen.height, 9.35f));
-        gameObject.transform.position = temp;
+        gameObject.transform.position = ProjectReferences.GuiCameraRef.camera.ScreenToWorldPoint(new Vector3(0, Screen.height, 9.35f));
     }
 
 
