@@ -129,32 +129,32 @@ public static class Program {
 
 	/// <summary>Carries out one command (see README).</summary>
 	public static void Run(string line) {
-		string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (a.Length == 0 ? "" : a[0]) {
-			case "tap": Tap(a[1]); break;
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		switch (words.Length == 0 ? "" : words[0]) {
+			case "tap": Tap(words[1]); break;
 			case "back": Engine.Key(KeyCode.Escape); break;
-			case "wait": Wait(float.Parse(a[1])); break;
-			case "load": Application.LoadLevel(int.Parse(a[1])); break;
-			case "level": ProjectReferences.currentLevel = int.Parse(a[1]); break;
-			case "send": Find(a[1]).SendMessage(a[2]); break;
-			case "ad": ProjectReferences.AdvertisementManagerRef.ShowFullScreenAdd("publisher", float.Parse(a[1])); break;
-			case "banner": ProjectReferences.AdvertisementManagerRef.ShowBannerAds("publisher", AdvertisementHandler.Position.BOTTOM, AdvertisementHandler.Position.CENTER_HORIZONTAL, Orientation(a)); break;
-			case "largebanner": ProjectReferences.AdvertisementManagerRef.ShowLargeBannerAds("publisher", AdvertisementHandler.Position.CENTER, AdvertisementHandler.Position.CENTER, Orientation(a)); break;
+			case "wait": Wait(float.Parse(words[1])); break;
+			case "load": Application.LoadLevel(int.Parse(words[1])); break;
+			case "level": ProjectReferences.currentLevel = int.Parse(words[1]); break;
+			case "send": Find(words[1]).SendMessage(words[2]); break;
+			case "ad": ProjectReferences.AdvertisementManagerRef.ShowFullScreenAdd("publisher", float.Parse(words[1])); break;
+			case "banner": ProjectReferences.AdvertisementManagerRef.ShowBannerAds("publisher", AdvertisementHandler.Position.BOTTOM, AdvertisementHandler.Position.CENTER_HORIZONTAL, Orientation(words)); break;
+			case "largebanner": ProjectReferences.AdvertisementManagerRef.ShowLargeBannerAds("publisher", AdvertisementHandler.Position.CENTER, AdvertisementHandler.Position.CENTER, Orientation(words)); break;
 			case "closebanners": AdvertisementManager.CloseBannerAds(); break;
-			case "net": Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
+			case "net": Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
 			case "screen":
-				Screen.width = int.Parse(a[1]);
-				Screen.height = int.Parse(a[2]);
-				Screen.dpi = float.Parse(a[3]);
+				Screen.width = int.Parse(words[1]);
+				Screen.height = int.Parse(words[2]);
+				Screen.dpi = float.Parse(words[3]);
 				break;
-			case "md5": Console.WriteLine(MD5Wrapper.Md5Sum(string.Join(" ", a.Skip(1)))); break;
+			case "md5": Console.WriteLine(MD5Wrapper.Md5Sum(string.Join(" ", words.Skip(1)))); break;
 			case "show": Show(); break;
 			default: Console.WriteLine("Unknown command: " + line); break;
 		}
 	}
 
-	static AdvertisementHandler.AdvOrientation Orientation(string[] a) {
-		return a.Length > 1 ? Enum.Parse<AdvertisementHandler.AdvOrientation>(a[1], true) : AdvertisementHandler.AdvOrientation.HORIZONTAL;
+	static AdvertisementHandler.AdvOrientation Orientation(string[] words) {
+		return words.Length > 1 ? Enum.Parse<AdvertisementHandler.AdvOrientation>(words[1], true) : AdvertisementHandler.AdvOrientation.HORIZONTAL;
 	}
 
 	static GameObject Find(string name) {
